@@ -212,6 +212,7 @@ namespace Global
             try
             {
                 int i = 0;
+                int skip = 0;
                 String content = String.Empty;
 
                 // Retrieve the state object and the handler socket
@@ -271,6 +272,7 @@ namespace Global
                             int fSize = fmd.FileSize;
                             int iSize = System.Convert.ToInt32(PadConnect.CGlobal.SizeOf(fmd));
                             int filenameLen = fmd.FileNameLen;
+                            skip = i + iSize;
 							string cPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\PadConnect.ini";
 							PadConnect.Configure _CFG = new PadConnect.Configure(cPath);
                             string folder = _CFG._DocFolder;
@@ -335,7 +337,7 @@ namespace Global
                     }
                     if (state.flag >= 1)
                     {
-                        state.memStream.Write(state.buffer, 0, rb);
+                        state.memStream.Write(state.buffer, skip, rb - skip);
                         state.memStream.Seek(0, SeekOrigin.Current);
                         handler.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), state);
                     }

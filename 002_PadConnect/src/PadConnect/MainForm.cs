@@ -28,7 +28,7 @@ namespace PadConnect
         private bool bAutoMoved = false;
         private bool bManualMode = false;
 
-        private IPadContract _pad;
+        internal IPadContract _pad;
         private bool _padConnected;
       
         private Sign[] signData;
@@ -2473,13 +2473,21 @@ namespace PadConnect
         }
         private void tsbNextSign_Click(object sender, EventArgs e)
         {
+            DocForm curf = getCurDocForm();
+            if (curf != null)
+                curf.DocNextSign();
         }
         private void tsbPrevSign_Click(object sender, EventArgs e)
         {
-            
+            DocForm curf = getCurDocForm();
+            if (curf != null)
+                curf.DocPrevSign();
         }
         private void tsbSign_Click(object sender, EventArgs e)
         {
+            DocForm curf = getCurDocForm();
+            if (curf != null)
+                curf.DocSign();
         }
         private void tsbMMClose_Click(object sender, EventArgs e)
         {

@@ -1,0 +1,10 @@
+// SKELETON: replaced by the station gaps issue.
+using System.Windows.Forms;
+
+namespace PadConnect
+{
+    public partial class TcpipForm : Form
+    {
+        public TcpipForm() { }
+    }
+}
