@@ -313,5 +313,10 @@ namespace PadConnect
             get{return INIUtility.INIRead(_INIPath,"Common","ReceiveTimeout","1000");}
             set{INIUtility.INIWrite(_INIPath,"Common","ReceiveTimeout",value);}
         }
+        public string _LicenseEmail
+        {
+            get{return INIUtility.INIRead(_INIPath,"Common","License Email","");}
+            set{INIUtility.INIWrite(_INIPath,"Common","License Email",value);}
+        }
     }
 }

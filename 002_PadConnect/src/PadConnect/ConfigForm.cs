@@ -206,6 +206,8 @@ namespace PadConnect
             try
             {
                 string startupFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
+                if (startupFolderPath == "") // Mono has no Startup folder: the desktop's autostart folder stands for it
+                    startupFolderPath = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "autostart")).FullName;
                 string sAppPath = Application.StartupPath + "\\PadConnect.lnk";
                 if (!File.Exists(sAppPath))
                 {                    

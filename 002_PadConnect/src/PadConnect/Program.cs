@@ -98,6 +98,8 @@ namespace PadConnect
             try
             {
                 string sStartupPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Startup);
+                if (sStartupPath == "") // Mono has no Startup folder: the desktop's autostart folder stands for it
+                    sStartupPath = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "autostart")).FullName;
                 string  sLinkPath = Application.StartupPath  + "\\PadConnect.lnk";
                 if (!System.IO.File.Exists(sLinkPath))
                 {
