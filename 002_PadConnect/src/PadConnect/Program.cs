@@ -137,5 +137,22 @@ namespace PadConnect
         }
 
         static Mutex mut = new Mutex(true, "PadConnect", out success);      
+
+        // Mono's named mutex is private to one process: a lock held on a file beside the program tells a second start.
+        static System.IO.FileStream instanceLock = LockInstance();
+
+        static System.IO.FileStream LockInstance()
+        {
+            System.IO.FileStream fs = new System.IO.FileStream(Application.StartupPath + "\\PadConnect.lock", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite);
+            try
+            {
+                fs.Lock(0, 1);
+            }
+            catch (System.IO.IOException)
+            {
+                success = false;
+            }
+            return fs;
+        }
     }
 }
