@@ -77,15 +77,18 @@ public class DocFormTests
     }
 
     [Theory]
-    [InlineData("contract", Station.Printer, "0")]
-    [InlineData("contract " + Station.Printer, "Nowhere", "1")]
-    public void PrintsTheOriginalToTheAutomaticPrinter(string name, string printer, string dynPrint)
+    [InlineData("contract", "1", Station.Printer, "0")]
+    [InlineData("contract " + Station.Printer, "1", "Nowhere", "1")]
+    [InlineData("contract", "0", "Nowhere", "0")]
+    public void PrintsTheOriginalToThePrinterTheSettingsChoose(string name, string autoPrint, string printer, string dynPrint)
     {
         foreach (string old in Directory.GetFiles(Station.Printed))
             File.Delete(old);
-        using (Station st = new Station(false, "WatcherSystem=0", "AutoPrint=1", "Printer=" + printer, "DynPrint=" + dynPrint))
+        using (Station st = new Station(false, "WatcherSystem=0", "AutoPrint=" + autoPrint, "Printer=" + printer, "DynPrint=" + dynPrint))
+        using (Timer answer = new Timer { Interval = 500, Enabled = autoPrint == "0" })
         {
             st.Open(Station.MakePdf(name, 3), 13, Boxes);
+            answer.Tick += (s, e) => { answer.Stop(); Application.OpenForms[Application.OpenForms.Count - 1].AcceptButton.PerformClick(); };
             st.Click("tsbPrint_Click");
             using (Bitmap printed = Station.Render(WaitPrinted(), 1))
                 Assert.True(printed.GetPixel(300, 130).R < 200);
