@@ -85,10 +85,11 @@ public class DocFormTests
         foreach (string old in Directory.GetFiles(Station.Printed))
             File.Delete(old);
         using (Station st = new Station(false, "WatcherSystem=0", "AutoPrint=" + autoPrint, "Printer=" + printer, "DynPrint=" + dynPrint))
-        using (Timer answer = new Timer { Interval = 500, Enabled = autoPrint == "0" })
+        using (Timer answer = new Timer { Interval = 500 })
         {
             st.Open(Station.MakePdf(name, 3), 13, Boxes);
             answer.Tick += (s, e) => { answer.Stop(); Application.OpenForms[Application.OpenForms.Count - 1].AcceptButton.PerformClick(); };
+            answer.Enabled = autoPrint == "0";
             st.Click("tsbPrint_Click");
             using (Bitmap printed = Station.Render(WaitPrinted(), 1))
                 Assert.True(printed.GetPixel(300, 130).R < 200);
