@@ -37,7 +37,11 @@ public sealed class Station : IDisposable
         Main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Main, "MainForm_Load");
         Set(Main, "config", new Configure(Dir + "\\PadConnect.ini"));
         if (pad)
+        {
             Call(Main, "RegPad");
+            PadSimulator.Plug(Pad);
+            Pad.IsConnected();
+        }
     }
 
     public IPadDevices.IPadContract Pad { get { return Main._pad; } }
