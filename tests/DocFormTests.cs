@@ -20,7 +20,7 @@ public class DocFormTests
     static string PageText(Station st) { return ((ToolStripTextBox)Station.Get(st.Main, "tstbPage")).Text; }
 
     /// <summary>A pen stroke across the middle of the pad's sign area, from 20% to 80% of its width.</summary>
-    static void Stroke(IPadContract pad)
+    internal static void Stroke(IPadContract pad)
     {
         IPadDevices.Rectangle r = pad.SignArea;
         int y = r.Top + r.Height / 2, x = 0;
@@ -29,7 +29,7 @@ public class DocFormTests
         PadSimulator.Pen(pad, x, y, 0);
     }
 
-    static void Tap(IPadContract pad, IPadDevices.Rectangle button)
+    internal static void Tap(IPadContract pad, IPadDevices.Rectangle button)
     {
         PadSimulator.Pen(pad, button.Left + button.Width / 2, button.Top + button.Height / 2, 600);
         PadSimulator.Pen(pad, button.Left + button.Width / 2, button.Top + button.Height / 2, 0);
@@ -52,7 +52,7 @@ public class DocFormTests
 
     static Rectangle Area(IPadDevices.Rectangle r) { return new Rectangle(r.Left, r.Top, r.Width, r.Height); }
 
-    static int InkInSavedPdf(string pdf, int page, Rectangle box, bool inside = true)
+    internal static int InkInSavedPdf(string pdf, int page, Rectangle box, bool inside = true)
     {
         using (Bitmap bmp = Station.Render(pdf, page))
             return Ink(bmp, box, inside);
@@ -111,7 +111,7 @@ public class DocFormTests
     }
 
     /// <summary>The queue's output, once no job is left in it.</summary>
-    static string WaitPrinted()
+    internal static string WaitPrinted()
     {
         string[] files = null;
         Assert.True(Station.PumpUntil(() => (files = Directory.GetFiles(Station.Printed, "*.pdf")).Length > 0

@@ -80,7 +80,7 @@ public class StationDialogTests : IDisposable
     /// <summary>
     /// Runs act; every modal dialog it opens (forms, message boxes) is handed to answer, which closes it.
     /// </summary>
-    static void Answering(Action<Form> answer, Action act)
+    internal static void Answering(Action<Form> answer, Action act)
     {
         var seen = new HashSet<Form>();
         using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -97,7 +97,7 @@ public class StationDialogTests : IDisposable
         }
     }
 
-    static string BoxText(Form box)
+    internal static string BoxText(Form box)
     {
         return (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
     }

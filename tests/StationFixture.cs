@@ -159,6 +159,9 @@ public sealed class Station : IDisposable
 
     public void Dispose()
     {
+        FileSystemWatcher watcher = (FileSystemWatcher)Get(Main, "fsWatcher");
+        if (watcher != null)
+            watcher.Dispose();
         if (Pad != null)
             Pad.Destroy();
         Main.Dispose();

@@ -745,10 +745,10 @@ namespace PadConnect
             if (Regex.IsMatch(ext, "\\.pdf|\\.ps", RegexOptions.IgnoreCase)) {
                 string fn = e.FullPath;
                 if (Regex.IsMatch(ext, "\\.ps", RegexOptions.IgnoreCase)) {
-                    ConvertToPdf(fn);
+                    this.Invoke(new Func<string, string>(ConvertToPdf), fn);
                     return;
                 }
-                this.Invoke(new Action<Doc, Socket, bool>(NewDocReceived), new Object[] { GetNewDocFromIn(fn), (Socket)null, false });
+                this.Invoke(new Action(() => NewDocReceived(GetNewDocFromIn(fn), null, false)));
             }
         }
         public string ConvertToPdf(string psPath) {
@@ -1138,6 +1138,7 @@ namespace PadConnect
 
                         DocForm curf = getCurDocForm();
                         if (curf != null) {
+                            curf.SetFocus();
                             if (tstbPage.Control.InvokeRequired) {
                                 tstbPage.Control.Invoke(new Action(() => { tstbPage.Text = curf.GetCurPageNo().ToString() + " of " + curf.GetPageCount().ToString(); }));
                             }
