@@ -57,7 +57,7 @@ public class StationDialogTests : IDisposable
         return (T)target.GetType().GetField(name, Any).GetValue(target);
     }
 
-    static void Click(Form form, string handler)
+    internal static void Click(Form form, string handler)
     {
         form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
     }
@@ -80,7 +80,7 @@ public class StationDialogTests : IDisposable
     /// <summary>
     /// Runs act; every modal dialog it opens (forms, message boxes) is handed to answer, which closes it.
     /// </summary>
-    static void Answering(Action<Form> answer, Action act)
+    internal static void Answering(Action<Form> answer, Action act)
     {
         var seen = new HashSet<Form>();
         using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -97,7 +97,7 @@ public class StationDialogTests : IDisposable
         }
     }
 
-    static string BoxText(Form box)
+    internal static string BoxText(Form box)
     {
         return (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
     }
@@ -295,20 +295,6 @@ public class StationDialogTests : IDisposable
         string error = "";
         Assert.False(EmailUtility.SendEmail(ref error, Pdf(), "client@example.org"));
         Assert.Contains("refused", error, StringComparison.OrdinalIgnoreCase);
-    }
-
-    [Fact]
-    public void SendLicenseDeliversOneHtmlMessage()
-    {
-        using (var sink = new SmtpSink())
-        {
-            MailIni(1, 0, sink.Port);
-            Assert.True(EmailUtility.SendLicense("<div><p>רישיון: ACME</p></div>", "Dana", "ACME"));
-            string mail = SmtpSink.Decode(Assert.Single(sink.Messages));
-            Assert.Contains("To: licence@example.org", mail);
-            Assert.Contains("text/html", mail);
-            Assert.Contains("<div><p>רישיון: ACME</p></div>", mail);
-        }
     }
 
     [Theory]

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using PadConnect;
+using Xunit;
+
+/// <summary>
+/// Jobs 1 and 2: the licence check at start, one instance only, and the licence dialog.
+/// </summary>
+public class LicenseTests : IDisposable
+{
+    static readonly string Bin = Application.StartupPath;
+    static readonly string LicenseXml = Path.Combine(Bin, "license.xml");
+    static readonly string Ini = Path.Combine(Bin, "PadConnect.ini");
+    const string Blocked = "לקוח יקר, התוכנה נחסמה לשימוש";
+    readonly List<string> boxes = new List<string>();
+
+    public LicenseTests()
+    {
+        File.Delete(LicenseXml);
+        File.Delete(Ini);
+    }
+
+    public void Dispose()
+    {
+        File.Delete(LicenseXml);
+        File.Delete(Ini);
+    }
+
+    static void StoreKey(string key, string preview)
+    {
+        SerializableData data = new SerializableData();
+        data.licenseData._SN = key;
+        data.licenseData._Preview = preview;
+        SerializableData.SerializeToXML(data, LicenseXml);
+    }
+
+    static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+    }
+
+    /// <summary>Clicks a button of the shown dialog; each message box it raises is recorded and answered with its result.</summary>
+    frmLicense Press(frmLicense form, string handler, DialogResult answer = DialogResult.OK, Action<frmDetails> details = null)
+    {
+        StationDialogTests.Answering(box =>
+        {
+            if (box is frmDetails)
+            {
+                details((frmDetails)box);
+                return;
+            }
+            boxes.Add(StationDialogTests.BoxText(box));
+            box.DialogResult = answer;
+        }, () => StationDialogTests.Click(form, handler));
+        return form;
+    }
+
+    static frmLicense Shown()
+    {
+        frmLicense form = new frmLicense();
+        form.Show();
+        return form;
+    }
+
+    [Fact]
+    public void WithoutLicenseFileTheCheckFailsAndTheDialogSaysExpired()
+    {
+        Assert.False(CGlobal.CheckLicense());
+        using (frmLicense form = Shown())
+            Assert.StartsWith("רישיון פג תוקף", Field<Label>(form, "lblDescription").Text);
+    }
+
+    [Theory]
+    [InlineData("", "Missing License Key")]
+    [InlineData("AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAB", "License expired!")]
+    public void ANewKeyThatIsEmptyOrWrongIsRefusedAndNotStored(string key, string message)
+    {
+        using (frmLicense form = Shown())
+        {
+            Field<TextBox>(form, "txtNewCode").Text = key;
+            Press(form, "btnLicense_Click_1");
+            Assert.Equal(new[] { message }, boxes);
+            Assert.False(File.Exists(LicenseXml));
+            Assert.True(form.Visible);
+        }
+    }
+
+    [Theory]
+    [InlineData("", "", DialogResult.Cancel)]
+    [InlineData("", "", DialogResult.OK)]
+    [InlineData("SOMEKEY", "1", DialogResult.Cancel)]
+    public void CloseWhileBlockedAsksAndCancelCloses(string key, string preview, DialogResult answer)
+    {
+        StoreKey(key, preview);
+        using (frmLicense form = Press(Shown(), "btnCancel_Click", answer))
+        {
+            Assert.StartsWith(Blocked, Assert.Single(boxes));
+            Assert.Equal(answer == DialogResult.Cancel, !form.Visible);
+            Assert.Equal(answer == DialogResult.Cancel ? DialogResult.Cancel : DialogResult.None, form.DialogResult);
+            Assert.Equal(preview == "" ? "0" : preview, CGlobal.GetPreview());
+        }
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void SendLicenseByEmailMailsTheDetailsUnlessCancelled(bool filled)
+    {
+        StoreKey("STOREDKEY42", "0");
+        using (SmtpSink sink = new SmtpSink())
+        using (frmLicense form = Shown())
+        {
+            File.WriteAllLines(Ini, new[] { "[Common]", "Email Host=127.0.0.1", "Email Port=" + sink.Port, "Email User=station",
+                "Email Password=pw", "Email From=station@example.org", "License Email=licence@example.org" });
+            Press(form, "btnSend_Click", DialogResult.OK, d =>
+            {
+                if (!filled) { d.DialogResult = DialogResult.Cancel; return; }
+                string[] values = { "ACME Ltd", "Dana Levi", "+972-3-5550000", "dana@example.org" };
+                string[] boxesNames = { "txtCompany", "txtName", "txtPhone", "txtEmail" };
+                for (int i = 0; i < 4; i++)
+                    Field<TextBox>(d, boxesNames[i]).Text = values[i];
+                Field<Button>(d, "btnOK").PerformClick();
+            });
+            if (!filled)
+            {
+                Assert.Empty(sink.Messages);
+                return;
+            }
+            Assert.Equal(new[] { "Email successfully sent" }, boxes);
+            string mail = SmtpSink.Decode(Assert.Single(sink.Messages));
+            Assert.Contains("text/html", mail);
+            foreach (string part in new[] { "ACME Ltd", "Dana Levi", "+972-3-5550000", "dana@example.org",
+                                            Environment.MachineName, Environment.UserName, "STOREDKEY42" })
+                Assert.Contains(part, mail);
+        }
+    }
+
+    static string Xdo(string args)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true };
+        using (Process p = Process.Start(psi))
+        {
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+    }
+
+    static Process Start()
+    {
+        return Process.Start(new ProcessStartInfo("mono", "PadConnect.exe") { WorkingDirectory = Bin, UseShellExecute = false });
+    }
+
+    static void WaitFor(Func<bool> condition)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!condition() && watch.ElapsedMilliseconds < 60000)
+            System.Threading.Thread.Sleep(300);
+    }
+
+    [Fact]
+    public void TheProgramShowsTheLicenceDialogFirstRunsOnceAndExitsWhenItIsCancelled()
+    {
+        Func<int> dialogs = () => Xdo("search --name הקלד").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+        using (Process first = Start())
+        {
+            WaitFor(() => dialogs() == 1);
+            Assert.Equal(1, dialogs());
+
+            using (Process second = Start())
+            {
+                WaitFor(() => Xdo("search --name \"^OK$\"").Length > 0);
+                Xdo("key Return");
+                Assert.True(second.WaitForExit(30000));
+                Assert.Equal(0, second.ExitCode);
+            }
+            Assert.Equal(1, dialogs());
+
+            Xdo("key Escape");
+            WaitFor(() => Xdo("search --name Cancel").Length > 0);
+            Xdo("key Escape");
+            Assert.True(first.WaitForExit(30000));
+            Assert.Equal(1, first.ExitCode);
+        }
+    }
+}
