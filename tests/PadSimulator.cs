@@ -4,14 +4,14 @@ using System.Reflection;
 using IPadDevices;
 
 /// <summary>
-/// Feeds the simulated pad (wgssSTU.SimulatedPad) of the driver the program loaded: the driver is loaded with
-/// Assembly.LoadFile, so the pad is looked up in the driver instance's own assembly.
+/// Feeds the simulated pad (the type named SimulatedPad, wgssSTU's or Topaz's) of the driver the program loaded: the
+/// driver is loaded with Assembly.LoadFile, so the pad is looked up in the driver instance's own assembly.
 /// </summary>
 public static class PadSimulator
 {
     internal static object Call(IPadContract pad, string name, params object[] args)
     {
-        Type sim = pad.GetType().Assembly.GetType("wgssSTU.SimulatedPad", true);
+        Type sim = Array.Find(pad.GetType().Assembly.GetTypes(), t => t.Name == "SimulatedPad");
         return sim.GetMethod(name, BindingFlags.Public | BindingFlags.Static).Invoke(null, args);
     }
 
