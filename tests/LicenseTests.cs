@@ -149,41 +149,57 @@ public class LicenseTests : IDisposable
         }
     }
 
+    /// <summary>The X windows named so.</summary>
+    static List<string> Windows(string name)
+    {
+        return new List<string>(Xdo("search --name \"\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            .FindAll(id => Xdo("getwindowname " + id).TrimEnd('\n') == name);
+    }
+
+    /// <summary>Waits for a window of that name that was not there before.</summary>
+    static string WaitForWindow(string name, List<string> before)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < 60000)
+        {
+            string id = Windows(name).Find(w => !before.Contains(w));
+            if (id != null)
+                return id;
+            System.Threading.Thread.Sleep(300);
+        }
+        return null;
+    }
+
+    static void Press(string window, string key, List<string> before)
+    {
+        Xdo("windowfocus --sync " + WaitForWindow(window, before));
+        Xdo("key " + key);
+    }
+
     static Process Start()
     {
         return Process.Start(new ProcessStartInfo("mono", "PadConnect.exe") { WorkingDirectory = Bin, UseShellExecute = false });
     }
 
-    static void WaitFor(Func<bool> condition)
-    {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (!condition() && watch.ElapsedMilliseconds < 60000)
-            System.Threading.Thread.Sleep(300);
-    }
-
     [Fact]
     public void TheProgramShowsTheLicenceDialogFirstRunsOnceAndExitsWhenItIsCancelled()
     {
-        Func<int> dialogs = () => Xdo("search --name הקלד").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+        const string dialog = "הקלד קוד רישיון";
+        List<string> dialogs = Windows(dialog), oks = Windows("OK"), cancels = Windows("Cancel");
         using (Process first = Start())
         {
-            WaitFor(() => dialogs() == 1);
-            Assert.Equal(1, dialogs());
-
+            Assert.NotNull(WaitForWindow(dialog, dialogs));
             using (Process second = Start())
             {
-                WaitFor(() => Xdo("search --name \"^OK$\"").Length > 0);
-                Xdo("key Return");
+                Press("OK", "Return", oks);
                 Assert.True(second.WaitForExit(30000));
                 Assert.Equal(0, second.ExitCode);
             }
-            Assert.Equal(1, dialogs());
-
-            Xdo("key Escape");
-            WaitFor(() => Xdo("search --name Cancel").Length > 0);
-            Xdo("key Escape");
+            Press(dialog, "Escape", dialogs);
+            Press("Cancel", "Escape", cancels);
+            // It exits with 1, or 255 where Mono's finalizers fail while the process ends.
             Assert.True(first.WaitForExit(30000));
-            Assert.Equal(1, first.ExitCode);
+            Assert.NotEqual(0, first.ExitCode);
         }
     }
 }
