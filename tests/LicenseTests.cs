@@ -37,11 +37,6 @@ public class LicenseTests : IDisposable
         SerializableData.SerializeToXML(data, LicenseXml);
     }
 
-    static T Field<T>(object target, string name)
-    {
-        return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-    }
-
     /// <summary>Clicks a button of the shown dialog; each message box it raises is recorded and answered with its result.</summary>
     frmLicense Press(frmLicense form, string handler, DialogResult answer = DialogResult.OK, Action<frmDetails> details = null)
     {
@@ -70,7 +65,7 @@ public class LicenseTests : IDisposable
     {
         Assert.False(CGlobal.CheckLicense());
         using (frmLicense form = Shown())
-            Assert.StartsWith("רישיון פג תוקף", Field<Label>(form, "lblDescription").Text);
+            Assert.StartsWith("רישיון פג תוקף", StationDialogTests.Field<Label>(form, "lblDescription").Text);
     }
 
     [Theory]
@@ -80,7 +75,7 @@ public class LicenseTests : IDisposable
     {
         using (frmLicense form = Shown())
         {
-            Field<TextBox>(form, "txtNewCode").Text = key;
+            StationDialogTests.Field<TextBox>(form, "txtNewCode").Text = key;
             Press(form, "btnLicense_Click_1");
             Assert.Equal(new[] { message }, boxes);
             Assert.False(File.Exists(LicenseXml));
@@ -121,8 +116,8 @@ public class LicenseTests : IDisposable
                 string[] values = { "ACME Ltd", "Dana Levi", "+972-3-5550000", "dana@example.org" };
                 string[] boxesNames = { "txtCompany", "txtName", "txtPhone", "txtEmail" };
                 for (int i = 0; i < 4; i++)
-                    Field<TextBox>(d, boxesNames[i]).Text = values[i];
-                Field<Button>(d, "btnOK").PerformClick();
+                    StationDialogTests.Field<TextBox>(d, boxesNames[i]).Text = values[i];
+                StationDialogTests.Field<Button>(d, "btnOK").PerformClick();
             });
             if (!filled)
             {

@@ -52,7 +52,7 @@ public class StationDialogTests : IDisposable
         File.WriteAllLines(Ini, new[] { "[Common]" }.Concat(lines));
     }
 
-    static T Field<T>(object target, string name)
+    internal static T Field<T>(object target, string name)
     {
         return (T)target.GetType().GetField(name, Any).GetValue(target);
     }
