@@ -84,6 +84,37 @@ public class ProtocolTests : IDisposable
         Assert.Collection(first.Signs,
             s => Assert.Equal("1 100 120 160 80 True", $"{s.Page} {s.Left} {s.Top} {s.Width} {s.Height} {s.Mandatory}"),
             s => Assert.Equal("3 50 600 200 90 False", $"{s.Page} {s.Left} {s.Top} {s.Width} {s.Height} {s.Mandatory}"));
+
+        // A taken name whose last "_" part is no counter gets one, which then counts on.
+        string underscored = MakeFile("my_doc.pdf", 1000);
+        foreach (string expected in new[] { "my_doc.pdf", "my_doc_1.pdf", "my_doc_2.pdf" })
+            Assert.Equal(Path.Combine(config._DocFolder, expected), Send(underscored, 13).DocPath.Replace('\\', '/'));
+    }
+
+    [Fact]
+    public void DocumentsSentBackToBackArriveEachUnderItsOwnNameWithItsOwnIdAndBoxes()
+    {
+        string[] names = { "contract.pdf", "note.pdf", "invoice.ps" };
+        var received = new System.Collections.Concurrent.ConcurrentDictionary<long, Doc>();
+        CountdownEvent all = new CountdownEvent(names.Length);
+        station.OnDocReceived += (doc, sock) => { received[doc.DocID] = doc; all.Signal(); };
+        // The station notes each start in documents.xml on its window's thread while that connection waits.
+        station.OnStartReceive += doc => Thread.Sleep(200);
+        for (int n = 0; n < names.Length; n++)
+        {
+            client.InitFile(host, port, 901 + n, MakeFile(names[n], 300000 - n * 100000));
+            client.AddSignature(host, port, 901 + n, n + 1, 100, 120, 160, 80, true);
+            client.SendFile(host, port, 901 + n);
+        }
+
+        Assert.True(all.Wait(10000));
+        for (int n = 0; n < names.Length; n++)
+        {
+            Doc doc = received[901 + n];
+            Assert.Equal(Path.Combine(config._DocFolder, names[n]), doc.DocPath.Replace('\\', '/'));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(dir, names[n])), File.ReadAllBytes(doc.DocPath));
+            Assert.Equal(n + 1, Assert.Single(doc.Signs).Page);
+        }
     }
 
     [Fact]

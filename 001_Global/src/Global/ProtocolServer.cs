@@ -44,8 +44,6 @@ namespace Global
             this._ReceiveTimeout = receiveTimeout;
         }
 
-        string receivedPath;
-        
         protected virtual void OnCancelFile(long docID)
         {
             if (CancelFile != null)
@@ -148,8 +146,6 @@ namespace Global
         int _SendTimeout = 60000; // 60 seconds
         int _ReceiveTimeout = 60000; // 60 seconds
         
-        
-        private Doc receivedDoc;
 
         private void StartListening(object obj)
         {
@@ -289,7 +285,7 @@ namespace Global
 
 
                             string filename = Path.GetFileName(fmd.FileName);
-                            receivedPath = folder + @"\" + filename;
+                            state.receivedPath = folder + @"\" + filename;
 
                             if (!System.IO.Directory.Exists(folder))
                             {
@@ -305,7 +301,7 @@ namespace Global
                                 string ext = Path.GetExtension(filename);
                                 int index = name.LastIndexOf("_");
 
-                                if (index == -1)
+                                if (index == -1 || !int.TryParse(name.Substring(index + 1), out _))
                                 {
                                     name = name + "_" + i1.ToString();
                                     filename = name + ext;
@@ -322,15 +318,15 @@ namespace Global
                                     pathName = folder + "\\" + filename;
                                 }
                             }
-                            receivedPath = pathName;
+                            state.receivedPath = pathName;
 
                             int sigSize = Convert.ToInt32(PadConnect.CGlobal.SizeOf(fmd.Signs));
 
 
-                            receivedDoc = new Doc(hd.DocID,receivedPath);
-                            receivedDoc.Signs = fmd.Signs;
+                            state.receivedDoc = new Doc(hd.DocID,state.receivedPath);
+                            state.receivedDoc.Signs = fmd.Signs;
 
-                            OnStartReceive(receivedDoc);
+                            OnStartReceive(state.receivedDoc);
 
                             state.flag = state.flag + 1;
                         }
@@ -345,7 +341,7 @@ namespace Global
                 else
                 {
                     state.memStream.Position = 0;
-                    using (FileStream fs = new FileStream(receivedPath, FileMode.Create, FileAccess.Write))
+                    using (FileStream fs = new FileStream(state.receivedPath, FileMode.Create, FileAccess.Write))
                     {
                         byte[] byteArr = new byte[state.memStream.Length];
                         state.memStream.Read(byteArr, 0, (int)state.memStream.Length);
@@ -353,9 +349,9 @@ namespace Global
                         state.memStream.Close();
                     }
 
-                    PadConnect.CGlobal.Write2Log("ProtocolServer::ReadCallback DocReceived " + receivedDoc.DocID.ToString());
+                    PadConnect.CGlobal.Write2Log("ProtocolServer::ReadCallback DocReceived " + state.receivedDoc.DocID.ToString());
                     
-                    OnDocReceived(receivedDoc, handler);
+                    OnDocReceived(state.receivedDoc, handler);
                     state.flag = 0;
                 }
 
@@ -452,6 +448,10 @@ namespace Global
             public const int BufferSize = 102400;
 
             public int flag;
+
+            // The document this connection receives, and the path it is written to.
+            public Doc receivedDoc;
+            public string receivedPath;
 
             // Receive buffer.
             public byte[] buffer = new byte[BufferSize];
