@@ -50,6 +50,7 @@ public class ProtocolTests : IDisposable
         byte[] data = new byte[size];
         new Random(size).NextBytes(data);
         string path = Path.Combine(dir, name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
         File.WriteAllBytes(path, data);
         return path;
     }
@@ -94,7 +95,8 @@ public class ProtocolTests : IDisposable
     [Fact]
     public void DocumentsSentBackToBackArriveEachUnderItsOwnNameWithItsOwnIdAndBoxes()
     {
-        string[] names = { "contract.pdf", "note.pdf", "invoice.ps" };
+        string[] names = { "contract.pdf", "note.pdf", "invoice.ps", "a/invoice.pdf", "b/invoice.pdf" };
+        string[] arrived = { "contract.pdf", "note.pdf", "invoice.ps", "invoice.pdf", "invoice_1.pdf" };
         var received = new System.Collections.Concurrent.ConcurrentDictionary<long, Doc>();
         CountdownEvent all = new CountdownEvent(names.Length);
         station.OnDocReceived += (doc, sock) => { received[doc.DocID] = doc; all.Signal(); };
@@ -102,7 +104,7 @@ public class ProtocolTests : IDisposable
         station.OnStartReceive += doc => Thread.Sleep(200);
         for (int n = 0; n < names.Length; n++)
         {
-            client.InitFile(host, port, 901 + n, MakeFile(names[n], 300000 - n * 100000));
+            client.InitFile(host, port, 901 + n, MakeFile(names[n], 300000 - n * 50000));
             client.AddSignature(host, port, 901 + n, n + 1, 100, 120, 160, 80, true);
             client.SendFile(host, port, 901 + n);
         }
@@ -111,7 +113,7 @@ public class ProtocolTests : IDisposable
         for (int n = 0; n < names.Length; n++)
         {
             Doc doc = received[901 + n];
-            Assert.Equal(Path.Combine(config._DocFolder, names[n]), doc.DocPath.Replace('\\', '/'));
+            Assert.Equal(Path.Combine(config._DocFolder, arrived[n]), doc.DocPath.Replace('\\', '/'));
             Assert.Equal(File.ReadAllBytes(Path.Combine(dir, names[n])), File.ReadAllBytes(doc.DocPath));
             Assert.Equal(n + 1, Assert.Single(doc.Signs).Page);
         }

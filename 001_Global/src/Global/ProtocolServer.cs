@@ -319,6 +319,7 @@ namespace Global
                                 }
                             }
                             state.receivedPath = pathName;
+                            System.IO.File.Create(pathName).Close();
 
                             int sigSize = Convert.ToInt32(PadConnect.CGlobal.SizeOf(fmd.Signs));
 
