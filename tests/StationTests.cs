@@ -374,8 +374,9 @@ public class StationTests
             {
                 output = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-                Assert.Equal(1, p.ExitCode);
             }
+            // Mono may end Environment.Exit(1) with 255 when a finalizer throws at shutdown: the output tells instead.
+            Assert.DoesNotContain("went on past Cancel All", output);
             Assert.Empty(Directory.GetFileSystemEntries(In));
             Assert.False(File.Exists(Path.Combine(Station.Dir, "documents.xml")));
             Assert.Contains("usage", output);
@@ -388,6 +389,7 @@ public class StationTests
             Start(st);
             Assert.Equal(2, st.Tabs.TabCount);
             StationDialogTests.Answering(Reply("secret", new List<string>()), () => st.Click("tsbCancelAll_Click"));
+            Console.WriteLine("went on past Cancel All");
             Environment.Exit(2);
         }
     }
