@@ -285,6 +285,7 @@ public class StationTests
         using (Station st = new Station(true, Watcher()))
         {
             Directory.CreateDirectory(In);
+            XMLUtility.WriteStatus(Path.Combine(Station.Dir, "documents.xml"), "90", "1001", "");  // as SetDocState writes it
             foreach (var (id, state, exists) in new[] { (91L, 0, true), (92L, 0, false), (93L, 1001, true), (94L, 1005, true) })
             {
                 Doc doc = new Doc(id, Path.Combine(In, "row" + id + ".pdf")) { State = state };
@@ -295,7 +296,7 @@ public class StationTests
             }
             Start(st);
             Assert.Equal(new[] { "91", "94" }, st.Tabs.TabPages.Cast<TabPage>().Select(t => t.Tag.ToString()));
-            Assert.Equal(new long[] { 91, 93, 94 }, Rows().Select(d => d.DocID));
+            Assert.Equal(new long[] { 90, 91, 93, 94 }, Rows().Select(d => d.DocID));
             Assert.Single(Signs(st.Current));
         }
     }

@@ -153,7 +153,9 @@ namespace Global
                                 //
                                 // Start decrypting.
                                 //
-                                int decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+                                int decryptedByteCount = 0, read;
+                                while ((read = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+                                    decryptedByteCount += read;
                                 //
                                 // Convert decrypted data into a string. 
                                 // Let us assume that the original plaintext string was UTF8-encoded.

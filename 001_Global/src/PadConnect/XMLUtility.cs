@@ -39,7 +39,7 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
             bool bChanged = false;
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
@@ -87,6 +87,7 @@ namespace PadConnect
                     {
                         XmlNode parent = root.ParentNode;
                         parent.RemoveChild(root);
+                        i--;
                     }
                 }
             }
@@ -119,7 +120,7 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlElement doc_element = null;
 
@@ -206,7 +207,7 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
             
             XmlElement doc_element = xmldoc.CreateElement("document");
             XmlElement id_element = xmldoc.CreateElement("DocID");
@@ -232,6 +233,7 @@ namespace PadConnect
             doc_element.AppendChild(status_element);
             doc_element.AppendChild(path_element);
             doc_element.AppendChild(email_element);
+            doc_element.AppendChild(signs_element);
 
             xmldoc.DocumentElement.AppendChild(doc_element);
 
@@ -249,7 +251,7 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
 
@@ -273,7 +275,7 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
             bool bChanged = false;
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
@@ -306,7 +308,7 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
             bool bChanged = false;
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
@@ -339,7 +341,7 @@ namespace PadConnect
             List<Doc> list = new List<Doc>();
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
 
@@ -381,7 +383,7 @@ namespace PadConnect
             bool bGot = false;
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
 
@@ -416,7 +418,7 @@ namespace PadConnect
             string email = "";
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
 
@@ -446,7 +448,7 @@ namespace PadConnect
             string status = "1006";
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
 
@@ -477,7 +479,7 @@ namespace PadConnect
             string path = "";
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
 
@@ -508,7 +510,7 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             FileStream file = new FileStream(filepath, FileMode.Open);
-            xmldoc.Load(file);
+            try { xmldoc.Load(file); } finally { file.Close(); }
 
             XmlNodeList fileNodeList = xmldoc.GetElementsByTagName("document");
 
