@@ -427,6 +427,7 @@ namespace PadConnectDLL
             }
 
             Message msg = new CancelMessage(padIP, port, docID);
+            protocolClient.InitTimeouts(this._ConnectTimeout, this._SendTimeout, this._ReceiveTimout);
             protocolClient.SendMsg(msg);
             return true;
         }
