@@ -181,6 +181,13 @@ public class StationTests
                 Assert.Equal(1005, Client(() => client.GetState(host, port, 73)));
                 PadSimulator.Plug(st.Pad);
                 Assert.Equal(1006, Client(() => client.GetState(host, port, 99)));
+                IPadDevices.IPadContract pad = st.Main._pad;
+                System.Windows.Forms.Timer padTimer = (System.Windows.Forms.Timer)Station.Get(st.Main, "tmpPadConnected");
+                padTimer.Enabled = false;
+                st.Main._pad = null;    // as RegPad leaves them when the driver is missing
+                Assert.Equal(1005, Client(() => client.GetState(host, port, 73)));
+                st.Main._pad = pad;
+                padTimer.Enabled = true;
 
                 string fetched = Path.Combine(Station.Docs, "fetched.pdf");
                 Assert.Equal(new FileInfo(saved[2]).Length, Client(() => client.GetSignedFile(host, port, 73, fetched, fetched + ".xml")));
@@ -194,6 +201,7 @@ public class StationTests
 
                 Client(() => client.CancelFile(host, port, 71));
                 Assert.True(Station.PumpUntil(() => st.Tabs.TabCount == 0));
+                st.Click("tsbClearSigns_Click");
             }
             finally
             {
@@ -241,6 +249,7 @@ public class StationTests
             Assert.Empty(SignAll(st, "client@example.org"));
             Assert.True(File.Exists(Path.Combine(Out, "plain_01.pdf")));
             Assert.Empty(Rows());
+            Assert.False(((ToolStripItem)Station.Get(st.Main, "tsbClearSigns")).Enabled);
             Assert.Empty(Directory.GetFiles(In));
             Assert.Equal(3, sink.Messages.Count);
         }
@@ -330,12 +339,13 @@ public class StationTests
         using (Station st = new Station(true, Watcher("DefIsPage=1", "Pass=secret")))
         {
             Start(st);
+            List<string> said = new List<string>();
+            StationDialogTests.Answering(Reply("secret", said), () => st.Click("tsbCancel_Click"));
             string kept = Drop(51, Boxes, "kept")[0];
             Assert.True(Station.PumpUntil(() => st.Tabs.TabCount == 1));
             string cancelled = Drop(0, None, "cancelled")[0];
             Assert.True(Station.PumpUntil(() => st.Tabs.TabCount == 2));
 
-            List<string> said = new List<string>();
             StationDialogTests.Answering(Reply("wrong", said), () => st.Click("tsbCancel_Click"));
             Assert.Equal(new[] { "Incorrect Password" }, said);
             Assert.Equal(2, st.Tabs.TabCount);
@@ -355,6 +365,73 @@ public class StationTests
             Assert.Equal(2, Signs(st.Current).Count);
             Assert.Equal("0", Station.Status(51));
             Assert.True(File.Exists(Path.ChangeExtension(kept, ".xml")));
+        }
+    }
+
+    [Fact]
+    public void ClearSignsOverTcpRestoresTheReceivedFileFromItsBackup()
+    {
+        using (Station st = new Station(true, "WatcherSystem=0", "SignTimeout=0"))
+        {
+            string path = Station.MakePdf("sent", 3);
+            st.Open(path, 52, Boxes);
+            DocFormTests.Stroke(st.Pad);
+            DocFormTests.Tap(st.Pad, st.Pad.OKButton);
+            Assert.True(DocFormTests.InkInSavedPdf(path, 1, Box) > 50);
+            st.Click("tsbClearSigns_Click");
+            Assert.Equal(1, st.Tabs.TabCount);
+            Assert.Equal(0, DocFormTests.InkInSavedPdf(path, 1, Box));
+        }
+    }
+
+    [Fact]
+    public void SignedDocumentsLeftInTheQueueAreMailedToTheirStoredAddressAndAFailureStopsTheQueue()
+    {
+        using (SmtpSink sink = new SmtpSink())
+        using (Station st = new Station(true, Watcher("DefIsPage=1", "Send Email=1", "Email Type=1", "Email Host=127.0.0.1",
+            "Email Port=" + sink.Port, "Email User=station", "Email Password=pw", "Email From=station@example.org")))
+        {
+            // left by earlier runs: a mail that failed after its address was typed, one never addressed, one whose file went
+            string fn = Path.Combine(Station.Dir, "documents.xml"), missing = Path.Combine(In, "missing.pdf");
+            Directory.CreateDirectory(In);
+            foreach (var (id, state, name) in new[] { (95L, 1001, "stored"), (96L, 1001, "unaddressed"), (97L, 1007, "missing") })
+            {
+                XMLUtility.AppendDocument(fn, new Doc(id, Path.Combine(In, name + ".pdf")) { State = state });
+                string made = Station.MakePdf(name, 1);
+                if (state == 1001)
+                    File.Move(made, Path.Combine(In, name + ".pdf"));
+            }
+            XMLUtility.AddEmail(fn, "95", "stored@example.org");
+            Start(st);
+            Drop(0, None, "plain");
+            Assert.True(Station.PumpUntil(() => st.Tabs.TabCount == 1));
+
+            List<string> asked = new List<string>(), said = new List<string>();
+            StationDialogTests.Answering(f =>
+            {
+                TextBox box = f.Controls.OfType<TextBox>().FirstOrDefault();
+                if (box == null)
+                {
+                    said.Add(StationDialogTests.BoxText(f));
+                    if (said.Count > 1)    // a queue that goes on with the failed move: let the next one succeed
+                        File.Copy(Path.Combine(Station.Docs, "missing.pdf"), missing);
+                    f.Close();
+                    return;
+                }
+                asked.Add(Path.GetFileName(f.Text));
+                box.Text = f.Text.Contains("plain") ? "client@example.org" : asked.Count > 2 ? "late@example.org" : "";
+                f.AcceptButton.PerformClick();
+            }, () =>
+            {
+                DocFormTests.Stroke(st.Pad);
+                DocFormTests.Tap(st.Pad, st.Pad.OKButton);
+            });
+            Assert.Equal(new[] { "plain.pdf", "unaddressed.pdf" }, asked);
+            Assert.Single(said, m => m.StartsWith("Failed to move signed document to Out"));
+            Assert.Equal(new[] { "To: client@example.org", "To: stored@example.org" },
+                         sink.Messages.Select(m => m.Split('\n').Single(l => l.StartsWith("To: ")).Trim()));
+            Assert.Equal(new[] { "plain.pdf", "stored.pdf", "unaddressed.pdf" }, Directory.GetFiles(Out).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { "96 1008", "97 1007" }, Rows().Select(d => d.DocID + " " + d.State));
         }
     }
 
@@ -378,6 +455,7 @@ public class StationTests
             }
             // Mono may end Environment.Exit(1) with 255 when a finalizer throws at shutdown: the output tells instead.
             Assert.DoesNotContain("went on past Cancel All", output);
+            Assert.Contains("a wrong password kept the station", output);
             Assert.Empty(Directory.GetFileSystemEntries(In));
             Assert.False(File.Exists(Path.Combine(Station.Dir, "documents.xml")));
             Assert.Contains("usage", output);
@@ -389,6 +467,8 @@ public class StationTests
             Drop(41, Boxes, "one", "two");
             Start(st);
             Assert.Equal(2, st.Tabs.TabCount);
+            StationDialogTests.Answering(Reply("wrong", new List<string>()), () => st.Click("tsbCancelAll_Click"));
+            Console.WriteLine("a wrong password kept the station");
             StationDialogTests.Answering(Reply("secret", new List<string>()), () => st.Click("tsbCancelAll_Click"));
             Console.WriteLine("went on past Cancel All");
             Environment.Exit(2);

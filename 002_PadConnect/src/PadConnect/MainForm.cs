@@ -803,6 +803,7 @@ namespace PadConnect
             while (StartWatcher() == false) {
                 fsWatcher.EnableRaisingEvents = false;
                 fsWatcher.Dispose();
+                Thread.Sleep(1000);
             }
         }
         private void CheckNewFilesIn() {
@@ -1239,7 +1240,7 @@ namespace PadConnect
 
             foreach (ToolStripItem tsb in tsDoc.Items)
             {
-                if (tsb.Tag != null && (tsb.Tag.ToString() != "m"))
+                if (tsb.Tag == null || (tsb.Tag.ToString() != "m"))
                 {
                     tsb.Enabled = bEnable;
                 }
@@ -1315,6 +1316,7 @@ namespace PadConnect
                 return true;
             }
             catch (Exception exc) {
+                bAutoMoved = false;
                 MessageBox.Show("Failed remove document : " + exc.Message);
                 return false;
             }
@@ -1403,12 +1405,12 @@ namespace PadConnect
                         {
                             XMLUtility.AddEmail(fn, sDocID, sEmail);
                         }
-                    bSentTest = EmailUtility.SendEmail(ref sError, sDocPath, sEmail);
-					if (bSentTest)
-						CGlobal.Write2Log("Signed document " + sDocPath + " emailed.");
-					else
-						CGlobal.Write2Log("Sending signed document " + sDocPath + " by email canceled by user.");
-                }            
+                }
+                bSentTest = EmailUtility.SendEmail(ref sError, sDocPath, sEmail);
+				if (bSentTest)
+					CGlobal.Write2Log("Signed document " + sDocPath + " emailed.");
+				else
+					CGlobal.Write2Log("Sending signed document " + sDocPath + " by email canceled by user.");
                 if (bSentTest)
                 {
                     CGlobal.Write2Log("Status of document after trying to send email" + sDocPath + " is " + docStatus);
@@ -1444,7 +1446,8 @@ namespace PadConnect
                 return;
             while (XMLUtility.GetSignedDocInfo(fn, "1007", ref id, ref docPath))
             {
-                MoveDocToOut(Convert.ToInt64(id));
+                if (!MoveDocToOut(Convert.ToInt64(id)))
+                    break;
             }
         }
         /// <summary>
@@ -1459,7 +1462,8 @@ namespace PadConnect
                 return;
             while (XMLUtility.GetSignedDocInfo(fn, "1008", ref id, ref docPath))
             {
-                SendDocToEmail(id);
+                if (!SendDocToEmail(id))
+                    break;
             }
         }
         /// <summary>
@@ -1565,6 +1569,7 @@ namespace PadConnect
             }
             catch (Exception exc)
             {
+                bAutoMoved = false;
                 CGlobal.Write2Log("Failed to move signed document to Out : " + exc.Message);
                 MessageBox.Show(new Form { TopMost = true }, "Failed to move signed document to Out : " + exc.Message);
                 return false;
@@ -1586,7 +1591,7 @@ namespace PadConnect
                 while (File.Exists(sOldName))
                 {
                     int num = strNewPathWithOutExtension.LastIndexOf('_');
-                    if (num > 0)
+                    if (num > 0 && i > 1)
                         strNewPathWithOutExtension = strNewPathWithOutExtension.Substring(0, num);
                     strNewPathWithOutExtension += String.Format("_{0:00}", i++);
                     sOldName = strContainingFolderFullName + "\\" + strNewPathWithOutExtension + strExtension;
@@ -1659,11 +1664,12 @@ namespace PadConnect
         {
             string status = GetDocState(docID.ToString());
             int state = -1;
-            state = Convert.ToInt32(status);
+            if (!int.TryParse(status, out state))
+                state = -1;
             
             if (state < 0)
                 state = 1006;
-            else if (!_pad.IsConnected())
+            else if (_pad == null || !_pad.IsConnected())
             {
                 state = 1005;
             }
@@ -2278,6 +2284,8 @@ namespace PadConnect
             {
                 if (password == config._Pass)
                 {
+                    if (Tabs.TabCount == 0)
+                        return;
                     TabPage tpsel = Tabs.SelectedTab;
                     string id = tpsel.Tag.ToString();
                     CancelDocForm(Convert.ToInt64(id));
@@ -2390,6 +2398,7 @@ namespace PadConnect
 					else
 					{
 						MessageBox.Show(new Form { TopMost = true }, "Incorrect Password");
+						return;
 					}
 				}
 				else
@@ -2417,12 +2426,16 @@ namespace PadConnect
 
         private void tsbClearSigns_Click(object sender, EventArgs e)
         {
+            if (Tabs.TabCount == 0)
+                return;
             TabPage tpsel = Tabs.SelectedTab;
             string id = tpsel.Tag.ToString();
             string ftext = tpsel.Text;
             
             CancelDocForm(Convert.ToInt64(id), false);
 
+            if (File.Exists(ftext))
+                File.Delete(ftext);
             File.Move(ftext + ".back", ftext);
             this.Invoke(new Action<Doc, Socket, bool>(NewDocReceived), new Object[] { GetNewDocFromIn(ftext), (Socket)null, false });
         }

@@ -125,6 +125,8 @@ namespace PadConnect
         }
         static void MainErrorHandler(object sender, ThreadExceptionEventArgs e) 
         {
+            CGlobal.Write2Log("Program::MainErrorHandler : " + e.Exception.Message);
+            MessageBox.Show("Error : " + e.Exception.Message);
         }
 
         static void UnhandledExceptionHandler(object sender, UnhandledExceptionEventArgs e) 
