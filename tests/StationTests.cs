@@ -409,18 +409,11 @@ public class StationTests
             List<string> asked = new List<string>(), said = new List<string>();
             StationDialogTests.Answering(f =>
             {
-                TextBox box = f.Controls.OfType<TextBox>().FirstOrDefault();
-                if (box == null)
-                {
-                    said.Add(StationDialogTests.BoxText(f));
-                    if (said.Count > 1)    // a queue that goes on with the failed move: let the next one succeed
-                        File.Copy(Path.Combine(Station.Docs, "missing.pdf"), missing);
-                    f.Close();
-                    return;
-                }
-                asked.Add(Path.GetFileName(f.Text));
-                box.Text = f.Text.Contains("plain") ? "client@example.org" : asked.Count > 2 ? "late@example.org" : "";
-                f.AcceptButton.PerformClick();
+                if (f.Controls.OfType<TextBox>().Any())
+                    asked.Add(Path.GetFileName(f.Text));
+                else if (said.Count > 0)    // a queue that goes on with the failed move: let the next one succeed
+                    File.Copy(Path.Combine(Station.Docs, "missing.pdf"), missing);
+                Reply(f.Text.Contains("plain") ? "client@example.org" : asked.Count > 2 ? "late@example.org" : "", said)(f);
             }, () =>
             {
                 DocFormTests.Stroke(st.Pad);
