@@ -330,7 +330,7 @@ namespace PadConnectDLL
                 return -1;
 
             // returns the state of the document
-            return Convert.ToInt32(cmd.State);
+            return cmd.State;
         }
 
         /// <summary>

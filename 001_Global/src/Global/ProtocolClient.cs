@@ -257,8 +257,8 @@ namespace Global
             {
                 CGlobal.Write2Log("ProtocolClient : Receive error : " + e.ToString());
             }
-            int bytesRead = 1024;
-            byte[] filearr = new byte[bytesRead]; //array of bytes
+            int bufferSize = 1024;
+            byte[] filearr = new byte[bufferSize]; //array of bytes
             sock.Receive(filearr);
             GetFileMessage gfMessage = (GetFileMessage)msg;
             string signedFile = gfMessage.fileNameData.FileName;

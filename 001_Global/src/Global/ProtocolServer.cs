@@ -207,7 +207,7 @@ namespace Global
         {
             try
             {
-                int i = 0;
+                int headerSize = 0;
                 int skip = 0;
                 String content = String.Empty;
 
@@ -215,16 +215,16 @@ namespace Global
                 // from the asynchronous state object.
                 StateObject state = (StateObject)ar.AsyncState;
                 Socket handler = state.workSocket;
-                int rb = handler.EndReceive(ar);
+                int bytesRead = handler.EndReceive(ar);
 
                 MessageType msgType = MessageType.Invalid;
 
-                if (rb > 0)
+                if (bytesRead > 0)
                 {
                     if (state.flag == 0)
                     {
                         HeaderData hd = (HeaderData)PadConnect.CGlobal.ByteArrayToObject(state.buffer, 0);
-                        i = System.Convert.ToInt32(PadConnect.CGlobal.SizeOf(hd));
+                        headerSize = System.Convert.ToInt32(PadConnect.CGlobal.SizeOf(hd));
                         msgType = hd.MsgType;
 
                         if (msgType == MessageType.GetState)
@@ -257,7 +257,7 @@ namespace Global
                             PadConnect.CGlobal.Write2Log("ProtocolServer::ReadCallback SendFile " + hd.DocID);
 
                             byte[] buffer = new byte[state.buffer.Length - PadConnect.CGlobal.SizeOf(hd)];
-                            System.Buffer.BlockCopy(state.buffer, i, buffer, 0, buffer.Length);
+                            System.Buffer.BlockCopy(state.buffer, headerSize, buffer, 0, buffer.Length);
 
 
 
@@ -268,7 +268,7 @@ namespace Global
                             int fSize = fmd.FileSize;
                             int iSize = System.Convert.ToInt32(PadConnect.CGlobal.SizeOf(fmd));
                             int filenameLen = fmd.FileNameLen;
-                            skip = i + iSize;
+                            skip = headerSize + iSize;
 							string cPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\PadConnect.ini";
 							PadConnect.Configure _CFG = new PadConnect.Configure(cPath);
                             string folder = _CFG._DocFolder;
@@ -293,7 +293,7 @@ namespace Global
                             }
 
                             string pathName = folder + "\\" + filename;
-                            int i1 = 1;
+                            int copyNumber = 1;
                             while (System.IO.File.Exists(pathName))
                             {
 
@@ -303,17 +303,17 @@ namespace Global
 
                                 if (index == -1 || !int.TryParse(name.Substring(index + 1), out _))
                                 {
-                                    name = name + "_" + i1.ToString();
+                                    name = name + "_" + copyNumber.ToString();
                                     filename = name + ext;
                                     pathName = folder + "\\" + filename;
                                 }
                                 else
                                 {
                                     int index1 = name.LastIndexOf("_");
-                                    i1 = Convert.ToInt32(name.Substring(index1 + 1));
+                                    copyNumber = Convert.ToInt32(name.Substring(index1 + 1));
                                     name = name.Substring(0, index1);
-                                    i1++;
-                                    name = name + "_" + i1.ToString();
+                                    copyNumber++;
+                                    name = name + "_" + copyNumber.ToString();
                                     filename = name + ext;
                                     pathName = folder + "\\" + filename;
                                 }
@@ -334,7 +334,7 @@ namespace Global
                     }
                     if (state.flag >= 1)
                     {
-                        state.memStream.Write(state.buffer, skip, rb - skip);
+                        state.memStream.Write(state.buffer, skip, bytesRead - skip);
                         state.memStream.Seek(0, SeekOrigin.Current);
                         handler.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), state);
                     }

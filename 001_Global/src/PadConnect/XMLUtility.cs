@@ -80,13 +80,13 @@ namespace PadConnect
                 {
                     XmlElement DocID = (XmlElement)xmldoc.GetElementsByTagName("DocID")[i];
                     string pid = DocID.InnerText;
-                    string path = "/documents/document[DocID=" + pid + "]";
-                    XmlElement root = (XmlElement)xmldoc.SelectSingleNode(path);
+                    string xpath = "/documents/document[DocID=" + pid + "]";
+                    XmlElement docElement = (XmlElement)xmldoc.SelectSingleNode(xpath);
 
-                    if (root != null)
+                    if (docElement != null)
                     {
-                        XmlNode parent = root.ParentNode;
-                        parent.RemoveChild(root);
+                        XmlNode parent = docElement.ParentNode;
+                        parent.RemoveChild(docElement);
                         i--;
                     }
                 }
@@ -102,13 +102,13 @@ namespace PadConnect
         {
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(filepath);
-            string path = "/documents/document[DocID=" + docID + "]";
-            XmlElement root = (XmlElement)xmldoc.SelectSingleNode(path);
+            string xpath = "/documents/document[DocID=" + docID + "]";
+            XmlElement docElement = (XmlElement)xmldoc.SelectSingleNode(xpath);
 
-            if(root != null)
+            if(docElement != null)
             {
-                XmlNode parent = root.ParentNode;
-                parent.RemoveChild(root);
+                XmlNode parent = docElement.ParentNode;
+                parent.RemoveChild(docElement);
                 string s = xmldoc.OuterXml;
                 xmldoc.Save(filepath);
             }
@@ -427,8 +427,8 @@ namespace PadConnect
                 XmlElement id = (XmlElement)xmldoc.GetElementsByTagName("DocID")[i];
                 if (id.InnerText == DocID)
                 {
-                    XmlElement sign_email = (XmlElement)xmldoc.GetElementsByTagName("DocEmail")[i];
-                    email = sign_email.InnerText;
+                    XmlElement email_element = (XmlElement)xmldoc.GetElementsByTagName("DocEmail")[i];
+                    email = email_element.InnerText;
                     break;
                 }
             }
@@ -455,11 +455,11 @@ namespace PadConnect
             for (int i = 0; i < fileNodeList.Count; i++)
             {
                 XmlElement id = (XmlElement)xmldoc.GetElementsByTagName("DocID")[i];
-                XmlElement sign_status = (XmlElement)xmldoc.GetElementsByTagName("DocStatus")[i];
+                XmlElement status_element = (XmlElement)xmldoc.GetElementsByTagName("DocStatus")[i];
 
                 if (id.InnerText == DocID)
                 {
-                    status = sign_status.InnerText;
+                    status = status_element.InnerText;
                     break;
                 }
             }
@@ -486,11 +486,11 @@ namespace PadConnect
             for (int i = 0; i < fileNodeList.Count; i++)
             {
                 XmlElement id = (XmlElement)xmldoc.GetElementsByTagName("DocID")[i];
-                XmlElement sign_filePath = (XmlElement)xmldoc.GetElementsByTagName("DocPath")[i];
+                XmlElement path_element = (XmlElement)xmldoc.GetElementsByTagName("DocPath")[i];
 
                 if (id.InnerText == DocID)
                 {
-                    path = sign_filePath.InnerText;
+                    path = path_element.InnerText;
                     break;
                 }
             }
