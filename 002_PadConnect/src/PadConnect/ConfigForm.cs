@@ -42,8 +42,8 @@ namespace PadConnect
             chkDynPrint.Checked = config._DynPrint == 1 ? true : false;
             chkDynPrint.Enabled = rdoAutoPrinter.Checked;
             // add printers to combobox
-            foreach (string sMemb in PrinterSettings.InstalledPrinters)
-                cmbPrinters.Items.Add(sMemb);
+            foreach (string sPrinter in PrinterSettings.InstalledPrinters)
+                cmbPrinters.Items.Add(sPrinter);
 
             // select printer
             string sValue = config._Printer;
@@ -182,13 +182,13 @@ namespace PadConnect
         {
             string startupFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
 
-            string sAppPath = Application.StartupPath + "\\PadConnect.lnk";
+            string sLinkPath = Application.StartupPath + "\\PadConnect.lnk";
 
             //Create a new WshShell Interface
             IWshRuntimeLibrary.WshShell wsh = new IWshRuntimeLibrary.WshShellClass();
 
             //Link the interface to our shortcut
-            IWshRuntimeLibrary.IWshShortcut Shortcut = (IWshRuntimeLibrary.IWshShortcut)wsh.CreateShortcut(sAppPath);
+            IWshRuntimeLibrary.IWshShortcut Shortcut = (IWshRuntimeLibrary.IWshShortcut)wsh.CreateShortcut(sLinkPath);
 
             // -> Create the shortcut
             Shortcut.TargetPath = Application.ExecutablePath;
@@ -208,8 +208,8 @@ namespace PadConnect
                 string startupFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
                 if (startupFolderPath == "") // Mono has no Startup folder: the desktop's autostart folder stands for it
                     startupFolderPath = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "autostart")).FullName;
-                string sAppPath = Application.StartupPath + "\\PadConnect.lnk";
-                if (!File.Exists(sAppPath))
+                string sLinkPath = Application.StartupPath + "\\PadConnect.lnk";
+                if (!File.Exists(sLinkPath))
                 {                    
                     CreateShortcut();
                 }
@@ -219,7 +219,7 @@ namespace PadConnect
                     // Install
                     if (!File.Exists(startupFolderPath + "\\PadConnect.lnk"))
                     {
-                        File.Copy(sAppPath, startupFolderPath + "\\PadConnect.lnk");
+                        File.Copy(sLinkPath, startupFolderPath + "\\PadConnect.lnk");
                     }
                 }
                 else

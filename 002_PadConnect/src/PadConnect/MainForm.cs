@@ -752,8 +752,8 @@ namespace PadConnect
             }
         }
         public string ConvertToPdf(string psPath) {
-            string rnd_str = System.DateTime.Now.ToString("yyyyMMddTHHmmssfff");
-            string pdfPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(psPath), rnd_str + ".pdf");
+            string timestamp = System.DateTime.Now.ToString("yyyyMMddTHHmmssfff");
+            string pdfPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(psPath), timestamp + ".pdf");
             try {
                 string cmdLine=string.Empty;
                 cmdLine = "ps2pdf -$ <PS2PDF_LICENSE_KEY> \"" +  psPath + "\" \"" + pdfPath + "\" ";
@@ -1397,7 +1397,7 @@ namespace PadConnect
                 string sEmail = XMLUtility.ReadEmail(fn, sDocID);
                 string sError = "";
 
-                bool bSentTest = true;
+                bool bSent = true;
                 if (sEmail == "")
                 {
                     if (config._EMType == 1)
@@ -1406,18 +1406,18 @@ namespace PadConnect
                             XMLUtility.AddEmail(fn, sDocID, sEmail);
                         }
                 }
-                bSentTest = EmailUtility.SendEmail(ref sError, sDocPath, sEmail);
-				if (bSentTest)
+                bSent = EmailUtility.SendEmail(ref sError, sDocPath, sEmail);
+				if (bSent)
 					CGlobal.Write2Log("Signed document " + sDocPath + " emailed.");
 				else
 					CGlobal.Write2Log("Sending signed document " + sDocPath + " by email canceled by user.");
-                if (bSentTest)
+                if (bSent)
                 {
                     CGlobal.Write2Log("Status of document after trying to send email" + sDocPath + " is " + docStatus);
                     if (docStatus.Equals("1008"))
                         RemoveDoc(Convert.ToInt64(sDocID), true);
                     else
-                        XMLUtility.ChangeStatus(fn, sDocID.ToString(), "1007", sDocPath);
+                        XMLUtility.ChangeStatus(fn, sDocID, "1007", sDocPath);
                     
                     return true;
                     
@@ -1509,12 +1509,12 @@ namespace PadConnect
         /// <returns></returns>
         private bool MoveDocToOut(long docID)
         {
-            string fn = config._Out;
-            if (fn.Substring(0, 1) == "\\" && fn.Substring(1, 1) != "\\") {
-                fn = Application.StartupPath + config._Out;
+            string sOutDir = config._Out;
+            if (sOutDir.Substring(0, 1) == "\\" && sOutDir.Substring(1, 1) != "\\") {
+                sOutDir = Application.StartupPath + config._Out;
             }
-            if (!Directory.Exists(fn))
-                Directory.CreateDirectory(fn);
+            if (!Directory.Exists(sOutDir))
+                Directory.CreateDirectory(sOutDir);
 
 
             string xmlFn = Application.StartupPath + "\\documents.xml";
@@ -1527,7 +1527,7 @@ namespace PadConnect
             string sDocPath = XMLUtility.ReadDocPath(xmlFn, docID.ToString());
             CGlobal.Write2Log("Status of " + sDocPath + " is " + docStatus);
 
-            string fn0 = fn + "\\" + Path.GetFileName(sDocPath);
+            string sOutPath = sOutDir + "\\" + Path.GetFileName(sDocPath);
 
             try
             {
@@ -1536,15 +1536,15 @@ namespace PadConnect
                     string sFileName = "";
                     if (CGlobal.InputBox("New File Name", "Type New File Name:", ref sFileName) == DialogResult.OK)
                     {
-                        fn0 = Path.Combine(Path.GetDirectoryName(fn0), sFileName + Path.GetExtension(fn0));
+                        sOutPath = Path.Combine(Path.GetDirectoryName(sOutPath), sFileName + Path.GetExtension(sOutPath));
                     }
                 }
-                fn0 = RenameFile(fn0);
-                CGlobal.Write2Log("Signed document " + fn0 + " moved to out.");
+                sOutPath = RenameFile(sOutPath);
+                CGlobal.Write2Log("Signed document " + sOutPath + " moved to out.");
                 if (docStatus.Equals("1007"))
                 {
                     bAutoMoved = true;
-                    File.Move(sDocPath, fn0);
+                    File.Move(sDocPath, sOutPath);
                     if (File.Exists(sDocPath + ".back"))
                         File.Delete(sDocPath + ".back");
                     string xmlPath = Path.GetDirectoryName(sDocPath) + "\\"
@@ -1560,7 +1560,7 @@ namespace PadConnect
                 }
                 else
                 {
-                    File.Copy(sDocPath, fn0);
+                    File.Copy(sDocPath, sOutPath);
                     XMLUtility.ChangeStatus(xmlFn, docID.ToString(), "1008", sDocPath);
                     CGlobal.Write2Log("Status " + sDocPath + " changed.");
                 }
@@ -1590,9 +1590,9 @@ namespace PadConnect
                 String strContainingFolderFullName = Path.GetDirectoryName(sOldName);
                 while (File.Exists(sOldName))
                 {
-                    int num = strNewPathWithOutExtension.LastIndexOf('_');
-                    if (num > 0 && i > 1)
-                        strNewPathWithOutExtension = strNewPathWithOutExtension.Substring(0, num);
+                    int iUnderscore = strNewPathWithOutExtension.LastIndexOf('_');
+                    if (iUnderscore > 0 && i > 1)
+                        strNewPathWithOutExtension = strNewPathWithOutExtension.Substring(0, iUnderscore);
                     strNewPathWithOutExtension += String.Format("_{0:00}", i++);
                     sOldName = strContainingFolderFullName + "\\" + strNewPathWithOutExtension + strExtension;
                 }
@@ -2173,8 +2173,7 @@ namespace PadConnect
                 return null;
             foreach (Control ctrl in myTabPage.Controls) {
                 if (ctrl.GetType().Name == "DocForm") {
-                    DocForm docForm = (DocForm)ctrl;
-                    return docForm;
+                    return (DocForm)ctrl;
                 }
             }
 
@@ -2430,14 +2429,14 @@ namespace PadConnect
                 return;
             TabPage tpsel = Tabs.SelectedTab;
             string id = tpsel.Tag.ToString();
-            string ftext = tpsel.Text;
+            string sDocPath = tpsel.Text;
             
             CancelDocForm(Convert.ToInt64(id), false);
 
-            if (File.Exists(ftext))
-                File.Delete(ftext);
-            File.Move(ftext + ".back", ftext);
-            this.Invoke(new Action<Doc, Socket, bool>(NewDocReceived), new Object[] { GetNewDocFromIn(ftext), (Socket)null, false });
+            if (File.Exists(sDocPath))
+                File.Delete(sDocPath);
+            File.Move(sDocPath + ".back", sDocPath);
+            this.Invoke(new Action<Doc, Socket, bool>(NewDocReceived), new Object[] { GetNewDocFromIn(sDocPath), null, false });
         }
 
         private void tsDoc_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
