@@ -22,7 +22,7 @@ namespace PadTopaz
         public event PenDelegate OnPenData;
 
         // the sign area on the left, the buttons stacked on the right
-        public IPadDevices.Rectangle SignArea { get; } = new IPadDevices.Rectangle(0, 0, 176, 64);
+        public IPadDevices.Rectangle SignArea { get; } = new IPadDevices.Rectangle(0, 0, 176, LcdHeight);
         public IPadDevices.Rectangle OKButton { get; } = new IPadDevices.Rectangle(178, 2, 60, 18);
         public IPadDevices.Rectangle ClearButton { get; } = new IPadDevices.Rectangle(178, 23, 60, 18);
         public IPadDevices.Rectangle CancelButton { get; } = new IPadDevices.Rectangle(178, 44, 60, 18);

@@ -34,9 +34,9 @@ namespace wgssSTU
             }
         }
 
-        internal static byte[] Flatten(Bitmap bmp, byte encodingMode)
+        internal static byte[] Flatten(Bitmap bmp, byte encoding)
         {
-            int w = bmp.Width, h = bmp.Height, mode = encodingMode & 0x0F;
+            int w = bmp.Width, h = bmp.Height, mode = encoding & 0x0F;
             int[] px = new int[w * h];
             BitmapData bd = bmp.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             Marshal.Copy(bd.Scan0, px, 0, px.Length);
@@ -45,11 +45,11 @@ namespace wgssSTU
             for (int i = 0; i < px.Length; i++)
             {
                 int r = (px[i] >> 16) & 0xFF, g = (px[i] >> 8) & 0xFF, b = px[i] & 0xFF;
-                if (mode == 4)
+                if (mode == (int)encodingMode.EncodingMode_24bit)
                 {
                     data[i * 3] = (byte)r; data[i * 3 + 1] = (byte)g; data[i * 3 + 2] = (byte)b;
                 }
-                else if (mode == 2)
+                else if (mode == (int)encodingMode.EncodingMode_16bit)
                 {
                     int v = ((r >> 3) << 11) | ((g >> 2) << 5) | (b >> 3);
                     data[i * 2] = (byte)v; data[i * 2 + 1] = (byte)(v >> 8);
@@ -60,20 +60,20 @@ namespace wgssSTU
             return data;
         }
 
-        internal static Bitmap Unflatten(byte[] data, int w, int h, byte encodingMode)
+        internal static Bitmap Unflatten(byte[] data, int w, int h, byte encoding)
         {
-            int mode = encodingMode & 0x0F;
+            int mode = encoding & 0x0F;
             if (data.Length != Length(w, h, mode))
                 throw new ArgumentException("The image does not fit the screen in this encoding.");
             int[] px = new int[w * h];
             for (int i = 0; i < px.Length; i++)
             {
                 int r, g, b;
-                if (mode == 4)
+                if (mode == (int)encodingMode.EncodingMode_24bit)
                 {
                     r = data[i * 3]; g = data[i * 3 + 1]; b = data[i * 3 + 2];
                 }
-                else if (mode == 2)
+                else if (mode == (int)encodingMode.EncodingMode_16bit)
                 {
                     int v = data[i * 2] | (data[i * 2 + 1] << 8);
                     r = (v >> 11) * 255 / 31; g = ((v >> 5) & 0x3F) * 255 / 63; b = (v & 0x1F) * 255 / 31;
@@ -91,9 +91,9 @@ namespace wgssSTU
 
         private static int Length(int w, int h, int mode)
         {
-            if (mode == 4) return w * h * 3;
-            if (mode == 2) return w * h * 2;
-            if (mode == 0) return (w + 7) / 8 * h;
+            if (mode == (int)encodingMode.EncodingMode_24bit) return w * h * 3;
+            if (mode == (int)encodingMode.EncodingMode_16bit) return w * h * 2;
+            if (mode == (int)encodingMode.EncodingMode_1bit) return (w + 7) / 8 * h;
             throw new NotSupportedException("Encoding mode " + mode + " is not supported.");
         }
     }
