@@ -15,7 +15,7 @@ public class DocFormTests
     const float Px = 96f / 72f;
     static readonly Sign[] Boxes = { new Sign(100, 100, 160, 100, 1, true), new Sign(300, 500, 160, 100, 3, false) };
 
-    static T F<T>(DocForm f, string field) { return (T)Station.Get(f, field); }
+    static T Field<T>(DocForm f, string field) { return (T)Station.Get(f, field); }
 
     static string PageText(Station st) { return ((ToolStripTextBox)Station.Get(st.Main, "tstbPage")).Text; }
 
@@ -65,11 +65,11 @@ public class DocFormTests
         {
             string path = Station.MakePdf("view", 3);
             DocForm f = st.Open(path, 11, Boxes);
-            PictureBox page = F<PictureBox>(f, "picPage");
-            Panel panel = F<Panel>(f, "pnlPage");
+            PictureBox page = Field<PictureBox>(f, "picPage");
+            Panel panel = Field<Panel>(f, "pnlPage");
             Assert.Equal("1 of 3", PageText(st));
             Assert.Equal((int)(595 * Px / 2), page.Width);
-            Assert.Equal(420, F<SplitContainer>(f, "splitDoc").SplitterDistance);
+            Assert.Equal(420, Field<SplitContainer>(f, "splitDoc").SplitterDistance);
             Assert.Equal(0, (int)Station.Call(st.Main, "GetPageCount", path));
 
             st.Click("tsbNext_Click");
@@ -105,7 +105,7 @@ public class DocFormTests
 
             st.Click("tsbClearSigns_Click");
             Assert.Equal(1, st.Tabs.TabCount);
-            Assert.Equal(2, F<List<Sign>>(st.Current, "signs").Count);
+            Assert.Equal(2, Field<List<Sign>>(st.Current, "signs").Count);
             Assert.Equal("0", Station.Status(12));
         }
     }
@@ -153,14 +153,14 @@ public class DocFormTests
             IPadContract pad = st.Pad;
 
             Tap(pad, pad.OKButton);
-            Assert.Equal(0, F<int>(f, "curSign"));
+            Assert.Equal(0, Field<int>(f, "curSign"));
             Assert.Equal("0", Station.Status(31));
 
             Stroke(pad);
             Assert.True(f.GetInSignProc());
             using (Bitmap screen = PadSimulator.Screen(pad))
                 Assert.True(Ink(screen, Area(pad.SignArea)) > 100);
-            PictureBox page = F<PictureBox>(f, "picPage");
+            PictureBox page = Field<PictureBox>(f, "picPage");
             using (Bitmap view = new Bitmap(page.Width, page.Height))
             {
                 page.DrawToBitmap(view, new Rectangle(0, 0, view.Width, view.Height));
@@ -275,7 +275,7 @@ public class DocFormTests
         {
             string path = Station.MakePdf("manual", 3);
             DocForm f = st.Open(path, 38, Boxes);
-            List<Sign> signs = F<List<Sign>>(f, "signs");
+            List<Sign> signs = Field<List<Sign>>(f, "signs");
             st.Click("tsbManualMode_Click");
             st.Click("tsbMMPlus_Click");
             st.Click("tsbMMMinus_Click");

@@ -7,7 +7,7 @@ using PadConnect;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 2: the licence check at start, one instance only, and the licence dialog.
+/// The licence check at start, one instance only, and the licence dialog.
 /// </summary>
 public class LicenseTests : IDisposable
 {

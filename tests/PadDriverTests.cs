@@ -109,28 +109,28 @@ public class PadDriverTests : IDisposable
         Assert.Equal(0, pens);
     }
 
-    /// <summary>Job 17: the pad type picks the driver RegPad loads, and the tray icon follows the pad's plugging.</summary>
+    /// <summary>The pad type picks the driver RegPad loads, and the tray icon follows the pad's plugging.</summary>
     [Theory, InlineData("Wacom STU", "PadWacomNew.dll"), InlineData("Topaz T-L460-HSB-R", "PadTopaz.dll")]
     public void RegPadLoadsThePadTypesDriver_TrayIconFollowsPlugging(string padType, string driver)
     {
-        const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
+        const BindingFlags privateInstance = BindingFlags.Instance | BindingFlags.NonPublic;
         string ini = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ini");
         File.WriteAllLines(ini, new[] { "[Common]", "Pad Type=" + padType });
         using (var main = new MainForm())
             try
             {
-                typeof(MainForm).GetField("config", any).SetValue(main, new Configure(ini));
-                typeof(MainForm).GetMethod("RegPad", any).Invoke(main, null);
+                typeof(MainForm).GetField("config", privateInstance).SetValue(main, new Configure(ini));
+                typeof(MainForm).GetMethod("RegPad", privateInstance).Invoke(main, null);
                 pad = main._pad;
                 Assert.Equal(driver, Path.GetFileName(pad.GetType().Assembly.Location));
-                var tray = (NotifyIcon)typeof(MainForm).GetField("notifyIcon", any).GetValue(main);
+                var tray = (NotifyIcon)typeof(MainForm).GetField("notifyIcon", privateInstance).GetValue(main);
                 Func<Icon, int> colour = icon => { using (Bitmap b = icon.ToBitmap()) return b.GetPixel(b.Width / 2, b.Height / 2).ToArgb(); };
                 foreach (bool plugged in new[] { false, true })
                 {
                     if (plugged) PadSimulator.Plug(pad); else PadSimulator.Unplug(pad);
-                    typeof(MainForm).GetMethod("tmpPadConnected_Tick", any).Invoke(main, new object[] { null, EventArgs.Empty });
+                    typeof(MainForm).GetMethod("tmpPadConnected_Tick", privateInstance).Invoke(main, new object[] { null, EventArgs.Empty });
                     Assert.Equal(colour(plugged ? PadConnect.Properties.Resources.green : PadConnect.Properties.Resources.red), colour(tray.Icon));
-                    Assert.Equal(plugged, (bool)typeof(MainForm).GetField("_padConnected", any).GetValue(main));
+                    Assert.Equal(plugged, (bool)typeof(MainForm).GetField("_padConnected", privateInstance).GetValue(main));
                 }
             }
             finally { File.Delete(ini); }

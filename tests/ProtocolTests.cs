@@ -8,7 +8,7 @@ using PadConnect;
 using Xunit;
 
 /// <summary>
-/// The integrator's jobs over TCP: PadConnectDLL as client against PadConnectDLL.StartServer as the station side.
+/// The integrator's calls over TCP: PadConnectDLL as client against PadConnectDLL.StartServer as the station side.
 /// </summary>
 public class ProtocolTests : IDisposable
 {

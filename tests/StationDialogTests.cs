@@ -12,7 +12,7 @@ using PadConnect;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 4, 7 (.ps), 11 (e-mail), 15, 16 and 18: the command line, the Configure dialog and its
+/// The command line, the Configure dialog and its
 /// sub-dialogs, About, document e-mail, the licence mail, PS conversion and the log switch.
 /// </summary>
 public class StationDialogTests : IDisposable

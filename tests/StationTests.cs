@@ -12,7 +12,7 @@ using Xunit;
 using Rectangle = System.Drawing.Rectangle;
 
 /// <summary>
-/// Jobs 5, 6, 7, 11, 12, 13, 14 and 17 end to end: MainForm set up as its Load sets it up after the licence
+/// End to end: MainForm set up as its Load sets it up after the licence
 /// check, documents arriving over TCP or in the watched In folder, signed with pen samples on the pad stand-in.
 /// </summary>
 public class StationTests
