@@ -55,8 +55,6 @@ namespace PadConnect
                 }
             }
 
-            file.Close();
-
             if (bChanged)
             {
                 xmldoc.Save(filepath);
@@ -198,8 +196,6 @@ namespace PadConnect
                 xmldoc.DocumentElement.AppendChild(doc_element);
             }
 
-            file.Close();
-
             xmldoc.Save(filepath);
         }
 
@@ -237,7 +233,6 @@ namespace PadConnect
 
             xmldoc.DocumentElement.AppendChild(doc_element);
 
-            file.Close();
             xmldoc.Save(filepath);
         }
 
@@ -261,12 +256,9 @@ namespace PadConnect
 
                 if (DocPath.InnerText == docPath)
                 {
-                    file.Close();
                     return true;
                 }
             }
-
-            file.Close();
 
             return false;
         }
@@ -293,8 +285,6 @@ namespace PadConnect
                     break;
                 }
             }
-
-            file.Close();
 
             if (bChanged)
             {
@@ -325,8 +315,6 @@ namespace PadConnect
                     break;
                 }
             }
-
-            file.Close();
 
             if (bChanged)
             {
@@ -373,8 +361,6 @@ namespace PadConnect
                 list.Add(doc);
             }
 
-            file.Close();
-
             return list;
         }
 
@@ -401,8 +387,6 @@ namespace PadConnect
                     break;
                 }
             }
-
-            file.Close();
 
             return bGot;
         }
@@ -433,8 +417,6 @@ namespace PadConnect
                 }
             }
 
-            file.Close();
-
             return email;
         }
 
@@ -464,8 +446,6 @@ namespace PadConnect
                 }
             }
 
-            file.Close();
-
             return status;
         }
 
@@ -494,8 +474,6 @@ namespace PadConnect
                     break;
                 }
             }
-
-            file.Close();
 
             return path;
         }
@@ -527,8 +505,6 @@ namespace PadConnect
                     break;
                 }
             }
-
-            file.Close();
         }
     }
 }
